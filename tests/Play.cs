@@ -49,6 +49,24 @@ static class Play
 	}
 
 	/// <summary>
+	/// Taps every line of the answer whose dots are still free.
+	/// </summary>
+	public static void Solve(GameController game, int[,] answer)
+	{
+		int size = answer.GetLength(0);
+		for (int r = 0; r < size; r++)
+		{
+			for (int c = 0; c < size; c++)
+			{
+				if (answer[r, c] != 0 && game.getMatrixValueAt(r, c) == 0)
+				{
+					PlayScene.Tap(c + 1 < size && answer[r, c + 1] == answer[r, c] ? "8" + r + c + r + (c + 1) : "9" + r + c + (r + 1) + c);
+				}
+			}
+		}
+	}
+
+	/// <summary>
 	/// What the action printed: engine, ad, share, leaderboard and analytics calls.
 	/// </summary>
 	public static string Output(Action action)
