@@ -2089,6 +2089,7 @@ public class GameController : MonoBehaviour
 		{
 			showHint(hintCount);
 		}
+		SaveMatrixString();
 	}
 
 	/// <summary>
