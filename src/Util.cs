@@ -10,7 +10,8 @@ public static class Util
 	/// </summary>
 	public static void LogBasicInfo(string eventName)
 	{
-		Analytics.LogEvent(eventName, Const.PLAYING_BOARD_SIZE, PlayerPrefs.GetInt(Const.PLAYING_BOARD_SIZE, 3), Const.PLAYER_TOTAL_POINT, PlayerPrefs.GetInt(Const.PLAYER_TOTAL_POINT));
+		DataController dataController = Object.FindObjectOfType<DataController>();
+		Analytics.LogEvent(eventName, Const.PLAYING_BOARD_SIZE, dataController.GetCurrentBoardSize(), Const.PLAYER_TOTAL_POINT, dataController.GetPlayerTotalPoint());
 	}
 
 	public static void LogClickBtn(int index)
