@@ -274,7 +274,7 @@ public class GameController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called after every move that does not win and after every hint, so reopening the scene
+	/// Called after every move that does not win, every hint and every reload, so reopening the scene
 	/// restores the exact link ids.
 	/// </summary>
 	private void SaveMatrixString()
