@@ -250,7 +250,7 @@ public class GameController : MonoBehaviour
 		dataController.RequestInterstitial();
 		dataController.RequestRewardBasedVideo();
 
-		Util.LogBasicInfo("start_board");
+		Util.LogBasicInfo(Const.AEVENT_START_BOARD);
 	}
 
 	/// <summary>
@@ -534,7 +534,7 @@ public class GameController : MonoBehaviour
 
 		dataController.isShowSelectBoardPopup = true;
 		isPaused = true;
-		Util.LogClickBtn(6);
+		Util.LogClickBtn(Const.INDEX_BTN_CHANGE_BOARD);
 		boardSelectPopup.SetActive(true);
 		popupBackLayer.SetActive(true);
 
@@ -692,7 +692,7 @@ public class GameController : MonoBehaviour
 
 			// Players with fewer than two logins always get the lightest rates: 2% video and 18%
 			// interstitial.
-			int playLoginCount = PlayerPrefs.GetInt("player_login_count");
+			int playLoginCount = PlayerPrefs.GetInt(Const.PLAYER_LOGIN_COUNT);
 			if (playLoginCount < 2)
 			{
 				probBegin = 2;
@@ -721,7 +721,7 @@ public class GameController : MonoBehaviour
 		PlaySoundClick();
 		if (isLoadingResultPopup)
 			return;
-		Util.LogClickBtn(3);
+		Util.LogClickBtn(Const.INDEX_BTN_LEADERBOARD);
 		Util.showLeaderBoard();
 	}
 
@@ -1629,7 +1629,7 @@ public class GameController : MonoBehaviour
 			{
 				tutorHand1.SetActive(false);
 			}
-			Util.LogBasicInfo("finish_board");
+			Util.LogBasicInfo(Const.AEVENT_FINISH_BOARD);
 			dataController.IncreaseClearLevelNum(boardSize);
 			ResetMatrixString();
 			dataController.UnLoadCurrentLevelData();
@@ -2120,7 +2120,7 @@ public class GameController : MonoBehaviour
 			hintCount += 1;
 			dataController.SetUsingHintCount(boardSize, hintCount);
 			showHint(hintCount);
-			Util.LogClickBtn(7);
+			Util.LogClickBtn(Const.INDEX_BTN_HINT);
 		}
 	}
 
