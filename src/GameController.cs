@@ -198,7 +198,7 @@ public class GameController : MonoBehaviour
 		}
 
 		//Show Correct Board
-		activeGameBoard = getActiveGameBoardBoard(boardSize);
+		activeGameBoard = getActiveGameBoard(boardSize);
 		activeGameBoard.SetActive(true);
 		updateHUDBoard();
 
@@ -493,7 +493,7 @@ public class GameController : MonoBehaviour
 	/// <summary>
 	/// Returns null, after logging, for any size outside 3..7.
 	/// </summary>
-	public GameObject getActiveGameBoardBoard(int boardSize)
+	public GameObject getActiveGameBoard(int boardSize)
 	{
 		if (boardSize == 3)
 		{
@@ -515,7 +515,7 @@ public class GameController : MonoBehaviour
 		{
 			return gameBoard7;
 		}
-		Debug.LogError("getActiveGameBoardBoard board size is wrong:" + boardSize);
+		Debug.LogError("getActiveGameBoard board size is wrong:" + boardSize);
 		return null;
 	}
 
@@ -2070,7 +2070,7 @@ public class GameController : MonoBehaviour
 	/// </summary>
 	private void HideGameSceneComponent()
 	{
-		getActiveGameBoardBoard(boardSize).SetActive(false);
+		getActiveGameBoard(boardSize).SetActive(false);
 		GameObject.Find("CanvasUI").SetActive(false);
 		GameObject.Find("CanvasPopup").SetActive(false);
 	}
