@@ -328,7 +328,7 @@ public class GameController : MonoBehaviour
 		{
 			row = k / boardSize;
 			col = k % boardSize;
-			matrix[row, col] = int.Parse(numArr[k].ToString());
+			matrix[row, col] = int.Parse(numArr[k]);
 			Debug.Log("[row,col]=" + row + "," + col + "=>" + matrix[row, col]);
 			if (matrixCount < matrix[row, col])
 			{
@@ -1064,9 +1064,6 @@ public class GameController : MonoBehaviour
 	{
 		resetMatrixAndDisplay();
 		int total = 0;
-		int totalBar = getTotalBar();
-		// totalKey is computed but not read below.
-		int totalKey = Mathf.FloorToInt((totalBar / 2));
 		for (int i = 0; i < boardSize; i++)
 		{
 			for (int j = 0; j < boardSize; j++)
@@ -1611,8 +1608,7 @@ public class GameController : MonoBehaviour
 		bool isSameHint = true;
 		for (int i = 0; i < questionArr.Length; i++)
 		{
-			bool tmpCheckSameHint = checkSameHint(i);
-			if (!tmpCheckSameHint)
+			if (!checkSameHint(i))
 			{
 				isSameHint = false;
 				break;

@@ -232,11 +232,6 @@ namespace UnityEngine
 		{
 			return Math.Min(a, b);
 		}
-
-		public static int FloorToInt(float f)
-		{
-			return (int)Math.Floor(f);
-		}
 	}
 
 	public static class Random
