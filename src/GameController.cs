@@ -2025,10 +2025,10 @@ public class GameController : MonoBehaviour
 		{
 			yield return new WaitForSeconds(0.3f);
 			if (!isFinish)
-				GameObject.Find("8" + (0) + (1) + "" + (0) + (2)).GetComponent<SpriteRenderer>().sprite = line_clicked;
+				GameObject.Find("80102").GetComponent<SpriteRenderer>().sprite = line_clicked;
 			yield return new WaitForSeconds(0.1f);
 			if (!isFinish)
-				GameObject.Find("8" + (0) + (1) + "" + (0) + (2)).GetComponent<SpriteRenderer>().sprite = line;
+				GameObject.Find("80102").GetComponent<SpriteRenderer>().sprite = line;
 		}
 	}
 
